@@ -1,0 +1,24 @@
+using System.Windows;
+
+namespace FenteTro
+{
+    /// <summary>
+    /// Interaction logic for app.xaml
+    /// </summary>
+    public partial class app : Application
+    {
+        /// <summary>
+        /// The splash screen stays visible while the main window is built and shown, then closes.
+        /// </summary>
+        void AppStartup(object sender, StartupEventArgs args)
+        { 
+            Window_StartupScreen tempS = new Window_StartupScreen();          
+            tempS.Show();
+
+            Window tempMain = new Window1();
+            tempMain.Show();
+
+            tempS.Close();
+        }
+    }
+}
