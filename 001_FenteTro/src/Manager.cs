@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Xml;
 using System.IO;
+using PhotoDemo;
 
 namespace FenteTro
 {

@@ -267,4 +267,157 @@ namespace FenteTro.LatestVersionWebService {
             return retVal.Body.LatestVersionURLResult;
         }
     }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class HelloWorldRequestBody {
+        
+        public HelloWorldRequestBody() {
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class HelloWorldResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string HelloWorldResult;
+        
+        public HelloWorldResponseBody() {
+        }
+        
+        public HelloWorldResponseBody(string HelloWorldResult) {
+            this.HelloWorldResult = HelloWorldResult;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionNumberRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string appName;
+        
+        public LatestVersionNumberRequestBody() {
+        }
+        
+        public LatestVersionNumberRequestBody(string appName) {
+            this.appName = appName;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionNumberResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string LatestVersionNumberResult;
+        
+        public LatestVersionNumberResponseBody() {
+        }
+        
+        public LatestVersionNumberResponseBody(string LatestVersionNumberResult) {
+            this.LatestVersionNumberResult = LatestVersionNumberResult;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionDateRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string appName;
+        
+        public LatestVersionDateRequestBody() {
+        }
+        
+        public LatestVersionDateRequestBody(string appName) {
+            this.appName = appName;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionDateResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(IsRequired=true, Order=0)]
+        public System.DateTime LatestVersionDateResult;
+        
+        public LatestVersionDateResponseBody() {
+        }
+        
+        public LatestVersionDateResponseBody(System.DateTime LatestVersionDateResult) {
+            this.LatestVersionDateResult = LatestVersionDateResult;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionCommentRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string appName;
+        
+        public LatestVersionCommentRequestBody() {
+        }
+        
+        public LatestVersionCommentRequestBody(string appName) {
+            this.appName = appName;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionCommentResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string LatestVersionCommentResult;
+        
+        public LatestVersionCommentResponseBody() {
+        }
+        
+        public LatestVersionCommentResponseBody(string LatestVersionCommentResult) {
+            this.LatestVersionCommentResult = LatestVersionCommentResult;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionURLRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string appName;
+        
+        public LatestVersionURLRequestBody() {
+        }
+        
+        public LatestVersionURLRequestBody(string appName) {
+            this.appName = appName;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://versioncheck.example/updates")]
+    public partial class LatestVersionURLResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string LatestVersionURLResult;
+        
+        public LatestVersionURLResponseBody() {
+        }
+        
+        public LatestVersionURLResponseBody(string LatestVersionURLResult) {
+            this.LatestVersionURLResult = LatestVersionURLResult;
+        }
+    }
 }
