@@ -139,8 +139,10 @@ namespace FenteTro
                 Form_About form = new Form_About();
                 string[] currentVersion = form.AssemblyVersion.Split('.');
 
-                // Each branch checks only whether the current part is lower. A newer current part,
-                // such as 3.0 against 2.9, falls through to the later parts.
+                // A lower part is compared only while the higher parts are equal, so a newer
+                // current part, such as 3.0 against 2.9, is not reported as an update.
+                bool sameFirst = int.Parse(currentVersion[0]) == int.Parse(latestVersion[0]);
+                bool sameSecond = sameFirst && int.Parse(currentVersion[1]) == int.Parse(latestVersion[1]);
                 if (checkUpdateLevel >= 1 && int.Parse(currentVersion[0]) < int.Parse(latestVersion[0]))
                 {
                     addtionalInfomation = "Next Generation Available!\n" +
@@ -148,14 +150,14 @@ namespace FenteTro
                         "\nExtrememly Recommended to Update.\n" + "\n" +
                         addtionalInfomation;
                 }
-                else if (checkUpdateLevel >= 2 && int.Parse(currentVersion[1]) < int.Parse(latestVersion[1]))
+                else if (checkUpdateLevel >= 2 && sameFirst && int.Parse(currentVersion[1]) < int.Parse(latestVersion[1]))
                 {
                     addtionalInfomation = "Mojor Update Available!\n" +
                         "\nContains New Features." +
                         "\nHighly Recommended to Update.\n" + "\n" +
                         addtionalInfomation;
                 }
-                else if (checkUpdateLevel >= 3 && int.Parse(currentVersion[2]) < int.Parse(latestVersion[2]))
+                else if (checkUpdateLevel >= 3 && sameSecond && int.Parse(currentVersion[2]) < int.Parse(latestVersion[2]))
                 {
                     addtionalInfomation = "Minor Update Available!\n" +
                         "\nContains Bug Fix and Other Minor Tweeks." +

@@ -58,13 +58,12 @@ namespace FenteTro
         /// <param name="path">Path of the image</param>
         public ImageFile_SlideShow(string path)
         {
-            // Path is set first, so CalculateSize in its setter runs with the default -1 limits,
-            // meaning no limit. The view limits below are then stored directly, without
-            // recalculating Width and Height.
-            Path = path;
-
+            // The view limits are taken first, so CalculateSize in Path's setter sizes the image
+            // to the view.
             _maxWidth = ViewWidth;
             _maxHeight = ViewHeight;
+
+            Path = path;
         }
 
         private PropertyChangedEventHandler _PropertyChanged;

@@ -47,14 +47,16 @@ namespace FenteTro
 		public ThumbStatus_Counter _Counter2 = new ThumbStatus_Counter();
 
 		/// <summary>
-		/// Only a Waiting result leads to creation. In that case the thumb is counted twice, once
-		/// as Waiting and once as Created or Refreshed, because Waiting is not taken back here.
+		/// Only a Waiting result leads to creation. Waiting is then taken back, as the threaded
+		/// path does, so the thumb counts once, as Created or Refreshed.
 		/// </summary>
 		public string GetThumb(string sourcePath, bool getOriginal, out ThumbStatus status)
 		{
 			string retPath = GetExistingThumb(sourcePath, getOriginal, out status);
 			if (status == ThumbStatus.Waiting)
 			{
+				_Counter1.Add(ThumbStatus.Waiting, -1);
+				_Counter2.Add(ThumbStatus.Waiting, -1);
 				return CreateThumb(sourcePath, out status);
 			}
 			return retPath;

@@ -89,8 +89,8 @@ namespace FenteTro
 		{
 			foreach (QNode node in QNodeList)
 			{
-				// GetExistingThumb has already counted Waiting. The worker later moves that count
-				// with AddFromWaiting.
+				// GetExistingThumb has already counted Waiting. The worker takes that count back
+				// once the thumb is made.
 				node._path = GetExistingThumb(node._path, getOriginal, out node._status);
 				// These statuses already have a usable path, so they skip the queues.
 				// Original_Missing sets no path at all.
@@ -189,9 +189,9 @@ namespace FenteTro
 						_syncEvents.NewThumbDoneEvent.Set();
 					}
 
-					// This moves the count out of Waiting into the final status.
-					_Counter1.AddFromWaiting(thisNode._status);
-					_Counter2.AddFromWaiting(thisNode._status);
+					// CreateThumb has counted the final status, so only Waiting is taken back.
+					_Counter1.Add(ThumbManager.ThumbStatus.Waiting, -1);
+					_Counter2.Add(ThumbManager.ThumbStatus.Waiting, -1);
 				}
 			}
 		}

@@ -96,7 +96,7 @@ namespace PhotoDemo
 		/// </summary>
 		/// <returns>The back path list</returns>
 		public Collection<string> ToHistoryString()
-		{ Collection<string> strList = new Collection<string>(); for (int i = 0; i < _currentKey - 1; i++) strList.Add(_navThread[i].Path); return strList; }
+		{ Collection<string> strList = new Collection<string>(); for (int i = 0; i < _currentKey; i++) strList.Add(_navThread[i].Path); return strList; }
 
 		/// <summary>
 		/// Convert the future steps to a string list
