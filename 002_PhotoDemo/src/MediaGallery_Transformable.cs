@@ -200,10 +200,9 @@ namespace PhotoDemo
 			foreach (MediaFolder destFolder in _mediaFolders)
 			{
 				// The first folder sets the directory. A later folder replaces it when the current
-				// directory path is longer than that folder's parent path. A root folder with no
-				// parent would fail on Parent.
+				// directory path is longer than that folder's own path, so the shortest one is kept.
 				if (mFolder.Path == "" ||
-					mFolder.Directory.FullName.Length > destFolder.Directory.Parent.FullName.Length)
+					mFolder.Directory.FullName.Length > destFolder.Directory.FullName.Length)
 					mFolder.Directory_NoUpdate = destFolder.Directory;
 				foreach (string path in destFolder._imagePaths)
 					mFolder._imagePaths.Add(path);
