@@ -172,6 +172,9 @@ namespace FenteTro
 					QNode thisNode;
 					lock (_thumbWaitQ)
 					{
+						// ClearQ may have emptied the queue since the check above.
+						if (_thumbWaitQ.Count == 0)
+							break;
 						thisNode = _thumbWaitQ.Dequeue();
 					}
 
@@ -208,6 +211,8 @@ namespace FenteTro
 					QNode thisNode;
 					lock (_thumbDoneQ)
 					{
+						if (_thumbDoneQ.Count == 0)
+							break;
 						thisNode = _thumbDoneQ.Dequeue();
 					}
 

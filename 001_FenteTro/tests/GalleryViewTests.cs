@@ -95,5 +95,21 @@ namespace FenteTro.Tests
             Assert.Equal(_transformer.thumbManager.TempImagePath, broken.Path);
             Assert.True(File.Exists(broken.Path));
         }
+
+        [Fact]
+        public void NewViewsWhileThumbsAreQueuedLeaveTheThumbThreadsRunning()
+        {
+            // The broken file never gets a thumb, so every view queues it again.
+            File.WriteAllText(Path.Combine(_pictures, "broken.jpg"), "not an image");
+            _gallery.Update();
+            for (int i = 0; i < 20000; i++)
+                FolderPreview();
+
+            File.Delete(Path.Combine(_pictures, "broken.jpg"));
+            _disk.Image("Pictures/d.jpg");
+            _gallery.Update();
+            ImageFile added = FolderPreview().Folders[0].Images.Single(i => i.SourcePath.EndsWith("d.jpg"));
+            TestFolder.WaitUntil(() => added.Path != _transformer.thumbManager.TempImagePath);
+        }
     }
 }
