@@ -304,9 +304,8 @@ namespace FenteTro
         }
 
         /// <summary>
-        /// The new root uses the directory of the folder whose path is shortest compared with the
-        /// current top's parent, and it collects the files of every root but none of their
-        /// subfolders.
+        /// The new root uses the directory of the root with the shortest path, the first of equals,
+        /// and it collects the files of every root but none of their subfolders.
         /// </summary>
         public void MergeToOneFolder()
         {
@@ -314,7 +313,7 @@ namespace FenteTro
             MediaFolder topFolder = new MediaFolder();
             foreach (MediaFolder mediaFolder in _mediaFolders)
             {
-                if (topFolder.Path == "" || topFolder.Directory.FullName.Length > mediaFolder.Directory.Parent.FullName.Length)
+                if (topFolder.Path == "" || topFolder.Directory.FullName.Length > mediaFolder.Directory.FullName.Length)
                 {
                     topFolder.Directory_NoUpdate = mediaFolder.Directory;
                 }

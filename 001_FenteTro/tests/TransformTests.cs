@@ -79,6 +79,16 @@ namespace FenteTro.Tests
         }
 
         [Fact]
+        public void MergeToOneFolderTakesTheShortestRootAndEveryFile()
+        {
+            string top = Path.Combine(Path.GetTempPath(), "Top Folder");
+            MediaGallery_Transformable gallery = new MediaGallery_Transformable(Folder(top, 2));
+            gallery._mediaFolders.Add(Folder(Path.Combine(Path.GetTempPath(), "B", "Deeper Folder"), 1));
+            gallery.MergeToOneFolder();
+            Assert.Equal(new[] { "Top Folder:3/0" }, Names(gallery));
+        }
+
+        [Fact]
         public void ReducedCollectionPicksByTheOption()
         {
             Collection<string> list = new Collection<string>(Enumerable.Range(0, 10).Select(i => i.ToString()).ToList());
