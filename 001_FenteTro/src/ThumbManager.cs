@@ -84,8 +84,8 @@ namespace FenteTro
 				return sourcePath;
 			}
 			// A file already under _DBPath is itself a thumb. It is returned as it is, so no thumb
-			// is made of a thumb.
-			if (file_org.Directory.FullName.StartsWith(_DBPath))
+			// is made of a thumb. The separator keeps a sibling such as "Thumb DB 2" out.
+			if ((file_org.Directory.FullName + @"\").StartsWith(_DBPath + @"\"))
 			{
 				// The "original" is in DB
 				status = ThumbStatus.DB_File;
@@ -192,10 +192,9 @@ namespace FenteTro
 
 			try
 			{
-				Image image = new Bitmap(inPath);
-				image = FixedSize(image, _width, _height, System.Drawing.Color.FromArgb(_BG_R, _BG_G, _BG_B)); // Resize the original image to represent thumb size
-				image.Save(outPath, System.Drawing.Imaging.ImageFormat.Jpeg);
-				image.Dispose();
+				using (Image source = new Bitmap(inPath))
+				using (Image image = FixedSize(source, _width, _height, System.Drawing.Color.FromArgb(_BG_R, _BG_G, _BG_B))) // Resize the original image to represent thumb size
+					image.Save(outPath, System.Drawing.Imaging.ImageFormat.Jpeg);
 			}
 			catch (Exception e)
 			{
@@ -311,7 +310,7 @@ namespace FenteTro
 			xml += "<_BG_B>" + _BG_B + "</_BG_B>\r\n";
 			xml += "<_width>" + _width + "</_width>\r\n";
 			xml += "<_height>" + _height + "</_height>\r\n";
-			xml += "<_DBPath>" + _DBPath + "</_DBPath>\r\n";	// NOT IMPORTED
+			xml += "<_DBPath>" + System.Security.SecurityElement.Escape(_DBPath) + "</_DBPath>\r\n";	// NOT IMPORTED
 
 			xml += "</ThumbManager>\r\n";
 			return xml;

@@ -63,6 +63,16 @@ namespace FenteTro.Tests
         }
 
         [Fact]
+        public void ExportedSettingsReadBackWhateverTheDataFolderIsCalled()
+        {
+            _thumbs._DBPath = Path.Combine(_disk.Root, "Tom & Jerry <Thumbs>");
+            _thumbs._width = 80;
+            ThumbManager imported = new ThumbManager();
+            imported.ImportXML(new XmlTextReader(new StringReader(_thumbs.ExportXML())));
+            Assert.Equal(80, imported._width);
+        }
+
+        [Fact]
         public void ImportKeepsCurrentValuesOutOfRangeAndThosePastAFault()
         {
             _thumbs.ImportXML(new XmlTextReader(new StringReader(
