@@ -96,7 +96,7 @@ namespace FenteTro
         public override string ToString()
         {
             string xml = "<ImageFile_SlideShow>\r\n";
-            xml += "<Path>" + this.Path + "</Path>\r\n";
+            xml += "<Path>" + System.Security.SecurityElement.Escape(this.Path) + "</Path>\r\n";
             xml += "<Width>" + this.Width + "</Width>\r\n";
             xml += "<Height>" + this.Height + "</Height>\r\n";
             xml += "<Rotation>" + this.Rotation + "</Rotation>\r\n";
@@ -112,24 +112,24 @@ namespace FenteTro
         /// </summary>
         public void CalculateSize()
         {
-            //Set max height / width with resize
-            this._maxWidth = (this._maxWidth * this.Resize / 100);
-            this._maxHeight = (this._maxHeight * this.Resize / 100);
+            //Set max height / width with resize, leaving the stored limits as they are
+            long maxWidth = (MaxWidth > -1) ? (MaxWidth * this.Resize / 100) : MaxWidth;
+            long maxHeight = (MaxHeight > -1) ? (MaxHeight * this.Resize / 100) : MaxHeight;
 
             // A limit of -1 or lower means no limit on this side. A limit of 0 or more caps the
             // pixel size.
-            if (MaxWidth > -1 && Image.PixelWidth > MaxWidth)
+            if (maxWidth > -1 && Image.PixelWidth > maxWidth)
             {
-                this._width = MaxWidth;
+                this._width = maxWidth;
             }
             else
             {
                 this._width = Image.PixelWidth;
             }
 
-            if (MaxHeight > -1 && Image.PixelHeight > MaxHeight)
+            if (maxHeight > -1 && Image.PixelHeight > maxHeight)
             {
-                this._height = MaxHeight;
+                this._height = maxHeight;
             }
             else
             {
@@ -327,7 +327,8 @@ namespace FenteTro
         }
         #endregion
 
-        private Random _random = new Random();
+        // One generator for every image: generators made close together share a clock seed.
+        private static Random _random = new Random();
         /// <summary>
         /// Sets Rotation, Resize, Location with a random number based on MinResize, MaxResize, MinRotation, MaxRotation, ViewWidth, ViewHeight, ViewExpandThickness
         /// </summary>

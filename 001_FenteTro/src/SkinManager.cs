@@ -145,8 +145,8 @@ namespace FenteTro{
         }
 
         /// <summary>
-        /// Builds fresh lists from StoreSkins and copies only the indexes. The constructor calls
-        /// load, so cloning also reapplies the skins to the application.
+        /// Builds fresh lists from StoreSkins and copies only the indexes. The constructor loads the
+        /// defaults, so load runs again to apply the copied skins to the application.
         /// </summary>
         public SkinManager Clone(){
             var t = new SkinManager();
@@ -154,6 +154,7 @@ namespace FenteTro{
             foreach(var sl in _skinDB){
                 t.GetSkinList(sl.Name)._index = sl._index;
             }
+            t.load();
             return t;
         }
 
