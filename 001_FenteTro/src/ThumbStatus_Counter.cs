@@ -5,7 +5,8 @@ namespace FenteTro
 {
 	/// <summary>
 	/// Counts thumb outcomes per status. Every change raises PropertyChanged only for "Result", so
-	/// bindings should use Result rather than the single counts.
+	/// bindings should use Result rather than the single counts. Changes lock on the instance,
+	/// because the thumb worker counts while the caller's thread does.
 	/// </summary>
 	public class ThumbStatus_Counter : INotifyPropertyChanged
 	{
@@ -24,8 +25,9 @@ namespace FenteTro
 		
 		private void NotifyPropertyChanged(string info)
 		{
-			if (h != null)
-				h(this, new PropertyChangedEventArgs(info));
+			PropertyChangedEventHandler handler = h;
+			if (handler != null)
+				handler(this, new PropertyChangedEventArgs(info));
 		}
 
 		//
@@ -44,6 +46,7 @@ namespace FenteTro
 		//
 		// methods
 		//
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Add(ThumbStatus_Counter counter)
 		{
 			_Original += counter._Original;
@@ -63,6 +66,7 @@ namespace FenteTro
 			Add(status, 1);
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Add(ThumbManager.ThumbStatus status, long amount)
 		{
 			switch (status)
@@ -98,6 +102,7 @@ namespace FenteTro
 			NotifyPropertyChanged("Result");
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void AddFromWaiting(ThumbManager.ThumbStatus status)
 		{
 			// Pairs with the Waiting added by GetExistingThumb. Example: with 3 queued, one
@@ -107,6 +112,7 @@ namespace FenteTro
 			Add(status);
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Reset()
 		{
 			_Original = 0;
