@@ -143,8 +143,8 @@ namespace FenteTro
                 // factor. For example, a 2000x1000 image with limits 800x600 clamps to 800x600.
                 // That gives xscale 0.4 and yscale 0.6, so the height becomes 1000*0.4 = 400 and
                 // the result is 800x400.
-                double xscale = (double)this._width / (double)Image.PixelWidth;
-                double yscale = (double)this._height / (double)Image.PixelHeight;
+                double xscale = (double)this._width / Image.PixelWidth;
+                double yscale = (double)this._height / Image.PixelHeight;
 
                 if (yscale < xscale)
                 {

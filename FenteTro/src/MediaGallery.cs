@@ -160,9 +160,8 @@ namespace FenteTro
             {
                 if (mediaFolder.Path.ToUpper() == new FileInfo(path).FullName.ToUpper())
                 {
-                    MediaFolder tempMediaFolder = mediaFolder;
                     _mediaFolders.Remove(mediaFolder);
-                    _mediaFolders.Insert(toIndex, tempMediaFolder);
+                    _mediaFolders.Insert(toIndex, mediaFolder);
                     break;
                 }
             }
@@ -462,7 +461,7 @@ namespace FenteTro
                         // Spreads the picks evenly from the start. For example, 10 items with
                         // toCount 4 gives indexes 0, 2, 5 and 7 (from 0, 2.5, 5 and 7.5 rounded
                         // down).
-                        outputList.Add(list[(int)(((double)list.Count / (double)toCount) * i)]);
+                        outputList.Add(list[(int)(((double)list.Count / toCount) * i)]);
                     }
                     break;
             }

@@ -211,8 +211,8 @@ namespace FenteTro
 		/// </summary>
 		private System.Drawing.Image FixedSize(System.Drawing.Image imgPhoto, int Width, int Height, System.Drawing.Color bgColor)
 		{
-			int sourceWidth = (int)imgPhoto.Width;
-			int sourceHeight = (int)imgPhoto.Height;
+			int sourceWidth = imgPhoto.Width;
+			int sourceHeight = imgPhoto.Height;
 			int sourceX = 0;
 			int sourceY = 0;
 			int destX = 0;
@@ -222,8 +222,8 @@ namespace FenteTro
 			float nPercentW = 0;
 			float nPercentH = 0;
 
-			nPercentW = ((float)Width / (float)sourceWidth);
-			nPercentH = ((float)Height / (float)sourceHeight);
+			nPercentW = ((float)Width / sourceWidth);
+			nPercentH = ((float)Height / sourceHeight);
 			// The smaller ratio keeps both sides inside the target. Only the axis with spare room
 			// gets an offset.
 			if (nPercentH < nPercentW)

@@ -119,9 +119,8 @@ namespace FenteTro
 		/// <summary>
 		/// Single-node form of the method above, with the same rules.
 		/// </summary>
-		public void UpdateThumb(QNode oneNode, bool getOriginal)
+		public void UpdateThumb(QNode node, bool getOriginal)
 		{
-			QNode node = oneNode;
 			node._path = GetExistingThumb(node._path, getOriginal, out node._status);
 			if (node._status == ThumbStatus.Original || node._status == ThumbManager.ThumbStatus.DB_File || node._status == ThumbManager.ThumbStatus.Retrieved)
 			{

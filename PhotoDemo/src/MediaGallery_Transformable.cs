@@ -358,7 +358,7 @@ namespace PhotoDemo
 					// items to 4 picks indexes 0, 2, 5 and 7, with the fractional positions
 					// truncated.
 					for (index = 0; index < toCount; index++)
-						newList.Add(list[(int)((double)list.Count / (double)toCount * index)]);
+						newList.Add(list[(int)((double)list.Count / toCount * index)]);
 					break;
 			}
 			return newList;
