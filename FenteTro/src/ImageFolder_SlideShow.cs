@@ -123,7 +123,7 @@ namespace FenteTro
 			return str;
 		}
 
-		public string ToString2 ()
+		public string OnScreenImagesToString ()
 		{
 			string str = "<_onScreenimages>\r\n";
 			foreach (ImageFile_SlideShow img in _middle)

@@ -64,9 +64,9 @@ namespace FenteTro
         /// </summary>
         public void Update()
         {
-            char[] _Deliminat = { ';' };
-            string[] _imageSupportList = _imageSupport.Split(_Deliminat, StringSplitOptions.RemoveEmptyEntries);
-            string[] _videoSupportList = _videoSupport.Split(_Deliminat, StringSplitOptions.RemoveEmptyEntries);
+            char[] _Delimiters = { ';' };
+            string[] _imageSupportList = _imageSupport.Split(_Delimiters, StringSplitOptions.RemoveEmptyEntries);
+            string[] _videoSupportList = _videoSupport.Split(_Delimiters, StringSplitOptions.RemoveEmptyEntries);
 
             _imagePaths = new Collection<string>();
             _videoPaths = new Collection<string>();

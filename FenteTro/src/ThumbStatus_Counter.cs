@@ -11,21 +11,21 @@ namespace FenteTro
 	public class ThumbStatus_Counter : INotifyPropertyChanged
 	{
 		// Create the NotifyPropertyChanged method to raise the event
-		private PropertyChangedEventHandler h;
+		private PropertyChangedEventHandler _PropertyChanged;
 		/// <summary>
 		/// Adding and removing handlers locks on the instance.
 		/// </summary>
 		public event PropertyChangedEventHandler PropertyChanged
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { h += value; }
+			add { _PropertyChanged += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { h -= value; }
+			remove { _PropertyChanged -= value; }
 		}
 		
 		private void NotifyPropertyChanged(string info)
 		{
-			PropertyChangedEventHandler handler = h;
+			PropertyChangedEventHandler handler = _PropertyChanged;
 			if (handler != null)
 				handler(this, new PropertyChangedEventArgs(info));
 		}

@@ -12,13 +12,12 @@ namespace FenteTro
         /// </summary>
         void AppStartup(object sender, StartupEventArgs args)
         { 
-            Window_StartupScreen tempS = new Window_StartupScreen();          
-            tempS.Show();
+            Window_StartupScreen startupScreen = new Window_StartupScreen();          
+            startupScreen.Show();
 
-            Window tempMain = new Window1();
-            tempMain.Show();
+            new Window1().Show();
 
-            tempS.Close();
+            startupScreen.Close();
         }
     }
 }

@@ -197,16 +197,16 @@ namespace PhotoDemo
 		public void MergeToOneFolder()
 		{
 			MediaFolder mFolder = new MediaFolder();
-			foreach (MediaFolder destFolder in _mediaFolders)
+			foreach (MediaFolder sourceFolder in _mediaFolders)
 			{
 				// The first folder sets the directory. A later folder replaces it when the current
 				// directory path is longer than that folder's own path, so the shortest one is kept.
 				if (mFolder.Path == "" ||
-					mFolder.Directory.FullName.Length > destFolder.Directory.FullName.Length)
-					mFolder.Directory_NoUpdate = destFolder.Directory;
-				foreach (string path in destFolder._imagePaths)
+					mFolder.Directory.FullName.Length > sourceFolder.Directory.FullName.Length)
+					mFolder.Directory_NoUpdate = sourceFolder.Directory;
+				foreach (string path in sourceFolder._imagePaths)
 					mFolder._imagePaths.Add(path);
-				foreach (string path in destFolder._videoPaths)
+				foreach (string path in sourceFolder._videoPaths)
 					mFolder._videoPaths.Add(path);
 			}
 			// All folders are replaced by one folder holding every image and video path;
