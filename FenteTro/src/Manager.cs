@@ -7,8 +7,8 @@ using PhotoDemo;
 namespace FenteTro
 {
     /// <summary>
-    /// Node of the folder tree built from disk: one directory, its image and video files, and its
-    /// subfolders as nested nodes. Manager clones whole trees of these to build views.
+    /// Holds the program's parts, reads and writes their settings files under the data folder, and
+    /// builds each view from clones of the gallery's folder trees.
     /// </summary>
     public class Manager
     {

@@ -14,8 +14,8 @@ namespace FenteTro
         /// Static and shared by every node. A change takes effect only at the next Update. The
         /// entries are semicolon-separated.
         /// </summary>
-        public static string _imageSupport = ".jpg;.gif";
-        public static string _videoSupport = ".avi;.wmv";
+        public static string _imageSupport = _default_imageSupport;
+        public static string _videoSupport = _default_videoSupport;
 
         private Uri _uri;
         private DirectoryInfo _directory;
@@ -166,7 +166,7 @@ namespace FenteTro
         public string ExportXML()
         {
             string ret = "<MediaFolder>\r\n";
-            ret += "<_path>" + SecurityElement.Escape(_path) + "</_path>\r\n"; ;
+            ret += "<_path>" + SecurityElement.Escape(_path) + "</_path>\r\n";
             ret += "<_imagePaths>\r\n";
             foreach (string p in _imagePaths)
                 ret += "<_path>" + SecurityElement.Escape(p) + "</_path>\r\n";
